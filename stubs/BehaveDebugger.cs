@@ -45,8 +45,8 @@ namespace Behave.Debugger
 		{
 			lock (padlock)
 			{
-				Entry entry;
-				if (!trees.TryGetValue(tree, out entry)) { return false; }
+				Entry entry = Find(tree);
+				if (entry == null) { return false; }
 				entry.Overrides[action] = result;
 				return true;
 			}
@@ -60,8 +60,8 @@ namespace Behave.Debugger
 		{
 			lock (padlock)
 			{
-				Entry entry;
-				if (!trees.TryGetValue(tree, out entry)) { return false; }
+				Entry entry = Find(tree);
+				if (entry == null) { return false; }
 				entry.BreakPoints.Add(component);
 				return true;
 			}
@@ -71,8 +71,8 @@ namespace Behave.Debugger
 		{
 			lock (padlock)
 			{
-				Entry entry;
-				return trees.TryGetValue(tree, out entry) && entry.Overrides.ContainsKey(action);
+				Entry entry = Find(tree);
+				return entry != null && entry.Overrides.ContainsKey(action);
 			}
 		}
 
@@ -80,8 +80,8 @@ namespace Behave.Debugger
 		{
 			lock (padlock)
 			{
-				Entry entry;
-				if (!trees.TryGetValue(tree, out entry)) { throw new KeyNotFoundException("The tree is not registered."); }
+				Entry entry = Find(tree);
+				if (entry == null) { throw new KeyNotFoundException("The tree is not registered."); }
 				return entry.Overrides[action];
 			}
 		}
@@ -90,9 +90,18 @@ namespace Behave.Debugger
 		{
 			lock (padlock)
 			{
-				Entry entry;
-				return trees.TryGetValue(tree, out entry) && entry.BreakPoints.Contains(component);
+				Entry entry = Find(tree);
+				return entry != null && entry.BreakPoints.Contains(component);
 			}
+		}
+
+		/// <summary>
+		/// The registered tree's entry, or null; callers hold the lock.
+		/// </summary>
+		private static Entry Find(Tree tree)
+		{
+			Entry entry;
+			return trees.TryGetValue(tree, out entry) ? entry : null;
 		}
 	}
 }
