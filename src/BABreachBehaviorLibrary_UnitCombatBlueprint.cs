@@ -1,5 +1,6 @@
 using UnityEngine;
 using Behave.Runtime;
+using Tree = Behave.Runtime.Tree;
 
 public abstract class BABreachBehaviorLibrary_UnitCombatBlueprint : MonoBehaviour, IAgent {
 	/// <summary>
