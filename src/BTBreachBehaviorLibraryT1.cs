@@ -22,10 +22,10 @@ public class BTBreachBehaviorLibraryT1 : Tree
 		init0 = true; init1 = true; init4 = true; init6 = true; init8 = true; 
 		Core.Init();
 		ActiveCollection = collection;
-		ActiveContext = 6;
-		LastTickedAction = 13;
+		ActiveContext = (int)BLBreachBehaviorLibrary.ContextType.Unknown;
+		LastTickedAction = (int)BLBreachBehaviorLibrary.ActionType.Unknown;
 		ActiveID = LastTicked = LastTickedAction;
-		LastTickedDecorator = 14;
+		LastTickedDecorator = (int)BLBreachBehaviorLibrary.DecoratorType.Unknown;
 		ActiveComponent = -1;
 		TickInit = TickActive = false;
 		Debugging.Register(this,agent);
@@ -139,9 +139,9 @@ public class BTBreachBehaviorLibraryT1 : Tree
 		ActiveAgent = null;
 		// These restore the same sentinel values the constructor sets, so a reset tree looks the
 		// same as a fresh one.
-		LastTickedAction = 13;
-		LastTickedDecorator = 14;
-		ActiveContext = 6;
+		LastTickedAction = (int)BLBreachBehaviorLibrary.ActionType.Unknown;
+		LastTickedDecorator = (int)BLBreachBehaviorLibrary.DecoratorType.Unknown;
+		ActiveContext = (int)BLBreachBehaviorLibrary.ContextType.Unknown;
 		c2p0 = BLBreachBehaviorLibrary.ContextType.Unknown;
 	}
 
@@ -322,18 +322,18 @@ public class BTBreachBehaviorLibraryT1 : Tree
 	private bool rst7;
 	private bool rst8;
 	/// <summary>
-	/// The ids 8 to 12 are forward slots and must match the ids passed to ReflectForwards. They are
-	/// not the ActionType values. Any other id returns false and leaves the delegates unchanged.
+	/// The ids are the ActionType values, the same ids passed to ReflectForwards. Any other id
+	/// returns false and leaves the delegates unchanged.
 	/// </summary>
 	public override bool SetInitForward(int id, TickForward forward)
 	{
 		switch (id)
 		{
-			case 8: { AIFAcquireTargetObject = forward; break; }
-			case 9: { AIFApproachTargetObject = forward; break; }
-			case 10: { AIFConfirmValidTarget = forward; break; }
-			case 11: { AIFExecuteSkillAttack = forward; break; }
-			case 12: { AIFStunCheck = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.AcquireTargetObject: { AIFAcquireTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ApproachTargetObject: { AIFApproachTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ConfirmValidTarget: { AIFConfirmValidTarget = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ExecuteSkillAttack: { AIFExecuteSkillAttack = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.StunCheck: { AIFStunCheck = forward; break; }
 			default: { return false; }
 		}
 		return true;
@@ -343,11 +343,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 	{
 		switch (id)
 		{
-			case 8: { ATFAcquireTargetObject = forward; break; }
-			case 9: { ATFApproachTargetObject = forward; break; }
-			case 10: { ATFConfirmValidTarget = forward; break; }
-			case 11: { ATFExecuteSkillAttack = forward; break; }
-			case 12: { ATFStunCheck = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.AcquireTargetObject: { ATFAcquireTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ApproachTargetObject: { ATFApproachTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ConfirmValidTarget: { ATFConfirmValidTarget = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ExecuteSkillAttack: { ATFExecuteSkillAttack = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.StunCheck: { ATFStunCheck = forward; break; }
 			default: { return false; }
 		}
 		return true;
@@ -357,11 +357,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 	{
 		switch (id)
 		{
-			case 8: { ARFAcquireTargetObject = forward; break; }
-			case 9: { ARFApproachTargetObject = forward; break; }
-			case 10: { ARFConfirmValidTarget = forward; break; }
-			case 11: { ARFExecuteSkillAttack = forward; break; }
-			case 12: { ARFStunCheck = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.AcquireTargetObject: { ARFAcquireTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ApproachTargetObject: { ARFApproachTargetObject = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ConfirmValidTarget: { ARFConfirmValidTarget = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.ExecuteSkillAttack: { ARFExecuteSkillAttack = forward; break; }
+			case (int)BLBreachBehaviorLibrary.ActionType.StunCheck: { ARFStunCheck = forward; break; }
 			default: { return false; }
 		}
 		return true;
@@ -394,11 +394,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 	{
 		// A null target is ignored, so construction with a null agent still succeeds.
 		if (target == null) { return; }
-		ReflectForwards(target,8,"AcquireTargetObjectAction");
-		ReflectForwards(target,9,"ApproachTargetObjectAction");
-		ReflectForwards(target,10,"ConfirmValidTargetAction");
-		ReflectForwards(target,11,"ExecuteSkillAttackAction");
-		ReflectForwards(target,12,"StunCheckAction");
+		ReflectForwards(target,(int)BLBreachBehaviorLibrary.ActionType.AcquireTargetObject,"AcquireTargetObjectAction");
+		ReflectForwards(target,(int)BLBreachBehaviorLibrary.ActionType.ApproachTargetObject,"ApproachTargetObjectAction");
+		ReflectForwards(target,(int)BLBreachBehaviorLibrary.ActionType.ConfirmValidTarget,"ConfirmValidTargetAction");
+		ReflectForwards(target,(int)BLBreachBehaviorLibrary.ActionType.ExecuteSkillAttack,"ExecuteSkillAttackAction");
+		ReflectForwards(target,(int)BLBreachBehaviorLibrary.ActionType.StunCheck,"StunCheckAction");
 	}
 	#endregion forwards
 

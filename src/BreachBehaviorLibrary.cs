@@ -246,8 +246,7 @@ public class BTBreachBehaviorLibraryT0 : Tree {
 		m_Plugged = true;
 		Behave.Runtime.Core.Init();
 		ActiveCollection = collection;
-		// 6 is the value of ContextType.Unknown.
-		ActiveContext = 6;
+		ActiveContext = (int)BLBreachBehaviorLibrary.ContextType.Unknown;
 		// Every "last ticked" and active ID starts at the Unknown value (13) until an action
 		// really runs.
 		int id = (int)BLBreachBehaviorLibrary.ActionType.Unknown;
@@ -353,7 +352,7 @@ public class BTBreachBehaviorLibraryT0 : Tree {
 		
 		LastTickedAction = (int)BLBreachBehaviorLibrary.ActionType.Unknown;
 		LastTickedDecorator = (int)BLBreachBehaviorLibrary.DecoratorType.Unknown;
-		ActiveContext = 6;
+		ActiveContext = (int)BLBreachBehaviorLibrary.ContextType.Unknown;
 	}
 
 	public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Tree sender, string stringParameter, float floatParameter) {
