@@ -44,7 +44,7 @@ public class BTBreachBehaviorLibraryT1 : Tree
 	/// A blueprint agent skips reflection, because TickAgent already calls its typed Init, Tick and
 	/// Reset methods directly.
 	/// </summary>
-	internal BTBreachBehaviorLibraryT1(BABreachBehaviorLibrary_UnitCombatBlueprint agent, ICollection collection) : this((IAgent)agent,collection,false) { }
+	internal BTBreachBehaviorLibraryT1(BABreachBehaviorLibrary_UnitCombatBlueprint agent, ICollection collection) : this(agent,collection,false) { }
 
 #region load-unload
 	private bool m_Plugged = true;
@@ -163,13 +163,13 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			{
 				if (init)
 				{
-					if (AIFAcquireTargetObject != null) { result = AIFAcquireTargetObject((Tree)sender); }
+					if (AIFAcquireTargetObject != null) { result = AIFAcquireTargetObject(sender); }
 					else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).InitAcquireTargetObjectAction(sender); }
 					// A failed init returns Failure without ticking the action, so the action
 					// never runs.
 					if (result == BehaveResult.Failure) { break; }
 				}
-				if (ATFAcquireTargetObject != null) { result = ATFAcquireTargetObject((Tree)sender); }
+				if (ATFAcquireTargetObject != null) { result = ATFAcquireTargetObject(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).TickAcquireTargetObjectAction(sender); }
 				else { result = sender.ActiveAgent.Tick(sender); }
 				break;
@@ -178,11 +178,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			{
 				if (init)
 				{
-					if (AIFApproachTargetObject != null) { result = AIFApproachTargetObject((Tree)sender); }
+					if (AIFApproachTargetObject != null) { result = AIFApproachTargetObject(sender); }
 					else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).InitApproachTargetObjectAction(sender); }
 					if (result == BehaveResult.Failure) { break; }
 				}
-				if (ATFApproachTargetObject != null) { result = ATFApproachTargetObject((Tree)sender); }
+				if (ATFApproachTargetObject != null) { result = ATFApproachTargetObject(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).TickApproachTargetObjectAction(sender); }
 				else { result = sender.ActiveAgent.Tick(sender); }
 				break;
@@ -191,11 +191,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			{
 				if (init)
 				{
-					if (AIFConfirmValidTarget != null) { result = AIFConfirmValidTarget((Tree)sender); }
+					if (AIFConfirmValidTarget != null) { result = AIFConfirmValidTarget(sender); }
 					else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).InitConfirmValidTargetAction(sender); }
 					if (result == BehaveResult.Failure) { break; }
 				}
-				if (ATFConfirmValidTarget != null) { result = ATFConfirmValidTarget((Tree)sender); }
+				if (ATFConfirmValidTarget != null) { result = ATFConfirmValidTarget(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).TickConfirmValidTargetAction(sender); }
 				else { result = sender.ActiveAgent.Tick(sender); }
 				break;
@@ -204,11 +204,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			{
 				if (init)
 				{
-					if (AIFExecuteSkillAttack != null) { result = AIFExecuteSkillAttack((Tree)sender); }
+					if (AIFExecuteSkillAttack != null) { result = AIFExecuteSkillAttack(sender); }
 					else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).InitExecuteSkillAttackAction(sender); }
 					if (result == BehaveResult.Failure) { break; }
 				}
-				if (ATFExecuteSkillAttack != null) { result = ATFExecuteSkillAttack((Tree)sender); }
+				if (ATFExecuteSkillAttack != null) { result = ATFExecuteSkillAttack(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).TickExecuteSkillAttackAction(sender); }
 				else { result = sender.ActiveAgent.Tick(sender); }
 				break;
@@ -217,11 +217,11 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			{
 				if (init)
 				{
-					if (AIFStunCheck != null) { result = AIFStunCheck((Tree)sender); }
+					if (AIFStunCheck != null) { result = AIFStunCheck(sender); }
 					else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).InitStunCheckAction(sender); }
 					if (result == BehaveResult.Failure) { break; }
 				}
-				if (ATFStunCheck != null) { result = ATFStunCheck((Tree)sender); }
+				if (ATFStunCheck != null) { result = ATFStunCheck(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { result = ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).TickStunCheckAction(sender); }
 				else { result = sender.ActiveAgent.Tick(sender); }
 				break;
@@ -255,35 +255,35 @@ public class BTBreachBehaviorLibraryT1 : Tree
 		{
 			case (int)BLBreachBehaviorLibrary.ActionType.AcquireTargetObject:
 			{
-				if (ARFAcquireTargetObject != null) { ARFAcquireTargetObject((Tree)sender); }
+				if (ARFAcquireTargetObject != null) { ARFAcquireTargetObject(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).ResetAcquireTargetObjectAction(sender); }
 				else { sender.ActiveAgent.Reset(sender); }
 				break;
 			}
 			case (int)BLBreachBehaviorLibrary.ActionType.ApproachTargetObject:
 			{
-				if (ARFApproachTargetObject != null) { ARFApproachTargetObject((Tree)sender); }
+				if (ARFApproachTargetObject != null) { ARFApproachTargetObject(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).ResetApproachTargetObjectAction(sender); }
 				else { sender.ActiveAgent.Reset(sender); }
 				break;
 			}
 			case (int)BLBreachBehaviorLibrary.ActionType.ConfirmValidTarget:
 			{
-				if (ARFConfirmValidTarget != null) { ARFConfirmValidTarget((Tree)sender); }
+				if (ARFConfirmValidTarget != null) { ARFConfirmValidTarget(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).ResetConfirmValidTargetAction(sender); }
 				else { sender.ActiveAgent.Reset(sender); }
 				break;
 			}
 			case (int)BLBreachBehaviorLibrary.ActionType.ExecuteSkillAttack:
 			{
-				if (ARFExecuteSkillAttack != null) { ARFExecuteSkillAttack((Tree)sender); }
+				if (ARFExecuteSkillAttack != null) { ARFExecuteSkillAttack(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).ResetExecuteSkillAttackAction(sender); }
 				else { sender.ActiveAgent.Reset(sender); }
 				break;
 			}
 			case (int)BLBreachBehaviorLibrary.ActionType.StunCheck:
 			{
-				if (ARFStunCheck != null) { ARFStunCheck((Tree)sender); }
+				if (ARFStunCheck != null) { ARFStunCheck(sender); }
 				else if (sender.ActiveAgent is BABreachBehaviorLibrary_UnitCombatBlueprint) { ((BABreachBehaviorLibrary_UnitCombatBlueprint)sender.ActiveAgent).ResetStunCheckAction(sender); }
 				else { sender.ActiveAgent.Reset(sender); }
 				break;

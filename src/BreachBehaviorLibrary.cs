@@ -268,7 +268,7 @@ public class BTBreachBehaviorLibraryT0 : Tree {
 	}
 
 	internal BTBreachBehaviorLibraryT0(IAgent agent, ICollection collection) : this(agent, collection, true) {}
-	internal BTBreachBehaviorLibraryT0(BABreachBehaviorLibrary_PathAITest_UnitCombatBlueprint agent, ICollection collection) : this((IAgent)agent, collection, false) {}
+	internal BTBreachBehaviorLibraryT0(BABreachBehaviorLibrary_PathAITest_UnitCombatBlueprint agent, ICollection collection) : this(agent, collection, false) {}
 
 	/// <summary>
 	/// Used without an agent; only initialises the runtime and leaves debugger registration and
