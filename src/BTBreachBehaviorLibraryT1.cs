@@ -228,17 +228,16 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			}
 			// An unknown id logs an error and counts as Failure, not Success.
 			default:
-			{ Resources.LogError(String.Concat("Tree evaluation error: Invalid ID: ",id), new object[0]); result = BehaveResult.Failure; break; }
+			{ Resources.LogError("Tree evaluation error: Invalid ID: "+id); result = BehaveResult.Failure; break; }
 		}
 		// The active parameters are cleared before the debugger override is checked, so the
 		// override sees a finished call.
 		ActiveID = -1;
 		ActiveStringParameter = string.Empty;
 		ActiveFloatParameter = default(float);
-		string actionName;
 		if (BLBreachBehaviorLibrary.IsAction(id))
 		{
-			actionName = ((BLBreachBehaviorLibrary.ActionType)id).ToString();
+			string actionName = ((BLBreachBehaviorLibrary.ActionType)id).ToString();
 			// A debugger override replaces whatever the action returned, including Running.
 			if (Debugging.HasOverride(sender,actionName)) { result = Debugging.GetOverride(sender, actionName); }
 		}
@@ -491,7 +490,6 @@ public class BTBreachBehaviorLibraryT1 : Tree
 			// An out-of-range idx2 is treated as a completed sequence.
 			default: { Reset2(sender); return BehaveResult.Success; }
 		}
-		int seqIdx;
 		switch(result)
 		{
 			case BehaveResult.Success:
@@ -499,8 +497,7 @@ public class BTBreachBehaviorLibraryT1 : Tree
 				// After a success the sequence moves to the next child within the same tick. For
 				// example, idx2 0 succeeds, so idx2 becomes 1 and Tick2 recurses into Tick3. When
 				// that succeeds too, idx2 reaches 2 and the whole sequence succeeds and resets.
-				idx2 = seqIdx = idx2+1;
-				if (seqIdx >= 2) { Reset2(sender); return BehaveResult.Success; }
+				if (++idx2 >= 2) { Reset2(sender); return BehaveResult.Success; }
 				switch (idx2-1)
 				{
 					case 0: { return Tick2(sender); }
