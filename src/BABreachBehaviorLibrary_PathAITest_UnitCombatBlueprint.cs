@@ -8,7 +8,7 @@ using Tree = Behave.Runtime.Tree;
 /// </summary>
 public abstract class BABreachBehaviorLibrary_PathAITest_UnitCombatBlueprint : MonoBehaviour, IAgent
 {
-	private static BLBreachBehaviorLibrary.TreeType[] st = new BLBreachBehaviorLibrary.TreeType[] { BLBreachBehaviorLibrary.TreeType.PathAITest_UnitCombatTree };
+	private static BLBreachBehaviorLibrary.TreeType[] supportedTrees = new BLBreachBehaviorLibrary.TreeType[] { BLBreachBehaviorLibrary.TreeType.PathAITest_UnitCombatTree };
 
 	public virtual BehaveResult Tick(Tree sender) { return BehaveResult.Success; }
 
@@ -37,5 +37,5 @@ public abstract class BABreachBehaviorLibrary_PathAITest_UnitCombatBlueprint : M
 
 	public virtual void ResetExecuteSkillAttackAction(Tree sender) { Reset(sender); }
 
-	public static BLBreachBehaviorLibrary.TreeType[] SupportedTrees { get { return st; } }
+	public static BLBreachBehaviorLibrary.TreeType[] SupportedTrees { get { return supportedTrees; } }
 }

@@ -7,8 +7,8 @@ public abstract class BABreachBehaviorLibrary_UnitCombatBlueprint : MonoBehaviou
 	/// Only the unit combat tree is listed; an agent of this class is offered to no other tree
 	/// type.
 	/// </summary>
-	static private BLBreachBehaviorLibrary.TreeType[] st = new BLBreachBehaviorLibrary.TreeType[]{BLBreachBehaviorLibrary.TreeType.UnitCombatTree};
-	public static BLBreachBehaviorLibrary.TreeType[] SupportedTrees { get { return st; } }
+	static private BLBreachBehaviorLibrary.TreeType[] supportedTrees = new BLBreachBehaviorLibrary.TreeType[]{BLBreachBehaviorLibrary.TreeType.UnitCombatTree};
+	public static BLBreachBehaviorLibrary.TreeType[] SupportedTrees { get { return supportedTrees; } }
 
 	/// <summary>
 	/// Shared fallback for every step's tick: succeeds at once unless overridden, so an override

@@ -188,9 +188,9 @@ public class BLBreachBehaviorLibrary {
 	/// <summary>
 	/// Shared empty array; no record types are supported.
 	/// </summary>
-	static RecordType[] er = new RecordType[0];
+	static RecordType[] emptyRecords = new RecordType[0];
 	public static RecordType[] SupportedRecords(ICollection collection) {
-		return er;
+		return emptyRecords;
 	}
 
 	/* high level */
